@@ -1,0 +1,114 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the character sideways one unit per frame for 15 frames per lane change. The flags are
+/// static so that SwipeScript can set them.
+/// </summary>
+public class Movement : MonoBehaviour
+{
+    public static bool isRight = false;
+    public static bool isLeft = false;
+    public static bool isJump = false;
+    public static bool isSlide = false;
+    public static bool isLongJump = false;
+    public static bool BoolForLongHeight = false;
+
+    public int moveCountLeft;
+    public int moveCountRight;
+    public int moveCountJump;
+    public int moveCountSlide;
+    /// <summary>
+    /// SwipeScript reads these so that it starts no lane change while one in the same direction is
+    /// still running.
+    /// </summary>
+    public static bool isCurrentLeftMoving = false;
+    public static bool isCurrentRightMoving = false;
+    public static int moveCountLongJump = 0; 
+
+
+	// Use this for initialization
+	void Start ()
+	{
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{
+        // A second press is ignored until the current move clears isRight.
+        if (Input.GetKeyDown(KeyCode.RightArrow) && !isRight)
+        {
+            isRight = true;
+        }
+        if (Input.GetKeyDown(KeyCode.LeftArrow) && !isLeft)
+        {
+            isLeft = true;
+        }
+	    // 15 steps of Translate(-1) shift the character 15 units. The frame after the 15th step
+	    // clears the flags and resets the counter, so one move spans 16 frames.
+	    if (isLeft)
+	    {
+	        isCurrentLeftMoving = true;
+            if (moveCountLeft < 15)
+            {              
+                transform.Translate(-1,0,0);                
+                moveCountLeft += 1;
+            }
+            else
+            {
+                isLeft = false;
+                moveCountLeft = 0;
+                isCurrentLeftMoving = false;
+            }
+	    }
+
+        if (isRight)
+	    {
+            isCurrentRightMoving = true;
+            if (moveCountRight < 15)
+            {               
+                transform.Translate(1, 0, 0);
+                moveCountRight += 1;
+            }
+            else
+            {
+                isRight = false;
+                moveCountRight = 0;
+                isCurrentRightMoving = false;
+            }
+	    }
+        if (isJump)
+        {
+
+        }
+
+        if (isSlide)
+        {
+            if (isJump)
+            {
+                isJump = false;
+                isSlide = false;
+            }
+            else
+            {
+                isSlide = false;
+            }
+          
+           
+            if (moveCountSlide < 15)
+            {               
+                transform.Rotate(5,0,0);
+                moveCountSlide += 1;
+            }
+            else
+            {
+                isSlide = false;
+                moveCountSlide = 0;
+            }
+        }
+
+        if (isLongJump)
+        {
+
+        }
+	}
+}
