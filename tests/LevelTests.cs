@@ -1,0 +1,123 @@
+using UnityEngine;
+using Xunit;
+
+public class LevelTests : Play
+{
+    [Fact]
+    public void TheLevelWaitsForTheTapThenRunsWithMusicAndABanner()
+    {
+        StartLevel(1);
+        string screen = Do("frames 1");
+        Assert.Contains("Label \"10\" upperStripCheeseCountStyle at 492.31", screen);
+        Assert.Contains("Label \"Level 1\"", screen);
+        Assert.Contains("Label \"0/10\"", screen);
+        Assert.Contains("Label \"0\" style", screen);
+        Assert.Contains("audio levelMusic\n", screen);
+        Assert.Equal(0, Find("Player").position.z);
+
+        Click("tapToStartStyle");
+        Do("frames 60");
+        Assert.Equal(110, Find("Player").position.z, 0.1);
+    }
+
+    [Theory]
+    [InlineData(2, 130)]
+    [InlineData(3, 150)]
+    [InlineData(7, 150)]
+    public void EachLevelRunsAtItsOwnSpeed(int level, float speed)
+    {
+        StartLevel(level);
+        Click("tapToStartStyle");
+        Do("frames 60");
+        Assert.Equal(speed, Find("Player").position.z, 0.1);
+    }
+
+    [Fact]
+    public void StartingALevelPlaysMusicAndLoadsABannerAndSoundOffMutesIt()
+    {
+        PlayerPrefs.SetInt("isSoundOn", 0);
+        Host.Start("Level1");
+        string screen = Do("frames 1");
+        Assert.Contains("sound levelMusic", screen);
+        Assert.Contains("ad banner loaded", screen);
+        Assert.Contains("audio levelMusic muted", screen);
+    }
+
+    [Fact]
+    public void ArrowKeysAndSwipesChangeLaneAndASwipePastTheEdgeIsIgnored()
+    {
+        StartLevel(1);
+        Do("key LeftArrow", "frames 20");
+        Assert.Equal(-15, Find("Player").position.x);
+        Do("key RightArrow", "frames 20");
+        Assert.Equal(0, Find("Player").position.x);
+
+        Do("swipe 100 0", "frames 20");
+        Assert.Equal(15, Find("Player").position.x);
+        Do("swipe 100 0", "frames 20");
+        Assert.Equal(15, Find("Player").position.x);
+        Do("swipe -6 8", "frames 20");
+        Assert.Equal(15, Find("Player").position.x);
+        Do("swipe -100 0", "frames 20");
+        Assert.Equal(0, Find("Player").position.x);
+    }
+
+    [Fact]
+    public void TheAxesMoveTheCharacterThroughItsMotor()
+    {
+        StartLevel(1);
+        Do("axis 1 0", "frames 60", "axis 0 0", "frames 10");
+        Assert.Equal(10, Find("Player").position.x, 0.01);
+    }
+
+    [Fact]
+    public void ACoinAndACheeseAreCountedSoundedAndRemoved()
+    {
+        StartLevel(1);
+        string screen = Do("hit coin", "hit Cheese");
+        Assert.Contains("sound coin2", screen);
+        Assert.Contains("sound bite", screen);
+        Assert.Contains("Label \"1/10\"", screen);
+        Assert.Contains("Label \"1\" style", screen);
+        Assert.DoesNotContain(Engine.objects, o => o.tag == "coin" || o.tag == "Cheese");
+
+        PlayerPrefs.SetInt("isSoundOn", 0);
+        Assert.DoesNotContain("sound", Do("hit coin", "hit Cheese"));
+        Assert.Equal(2, CoinCounter.coins);
+    }
+
+    [Fact]
+    public void PauseStopsTheRunnerAndItsMenuFlipsSoundAndRestartsWithTheScoreSaved()
+    {
+        StartLevel(1);
+        Click("tapToStartStyle");
+        Do("hit coin");
+        Click("pauseButtonStyle");
+        float z = Find("Player").position.z;
+        Assert.Contains("restartButtonStyle", Do("frames 30"));
+        Assert.Equal(z, Find("Player").position.z);
+
+        Click("soundButtonStyle");
+        Assert.Contains("audio levelMusic muted", Do("frames 1"));
+        Click("playButtonStyle");
+        Do("frames 30");
+        Assert.True(Find("Player").position.z > z);
+
+        Click("pauseButtonStyle");
+        Assert.Contains("loading background on progressBar on", Click("restartButtonStyle"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Score"));
+        Assert.Contains("scene Level1", Do("frames 4"));
+    }
+
+    [Fact]
+    public void EarsHandsAndMouseSwingToAndFro()
+    {
+        StartLevel(1);
+        Do("frames 14");
+        Assert.Equal(new Vector3(0, 30, 0), Find("Ears").eulerAngles);
+        Assert.Equal(90, Find("Hands").eulerAngles.x);
+        Assert.Equal(3, Find("Mouse").eulerAngles.x, 0.01);
+        Do("frames 15");
+        Assert.Equal(0, Find("Hands").eulerAngles.x);
+    }
+}
