@@ -6,13 +6,14 @@ public class LevelTests : Play
     [Fact]
     public void TheLevelWaitsForTheTapThenRunsWithMusicAndABanner()
     {
-        StartLevel(1);
-        string screen = Do("frames 1");
+        string screen = StartLevel(1);
         Assert.Contains("Label \"10\" upperStripCheeseCountStyle at 492.31", screen);
         Assert.Contains("Label \"Level 1\"", screen);
         Assert.Contains("Label \"0/10\"", screen);
         Assert.Contains("Label \"0\" style", screen);
+        Assert.Contains("sound levelMusic", screen);
         Assert.Contains("audio levelMusic\n", screen);
+        Assert.Contains("ad banner loaded", screen);
         Assert.Equal(0, Find("Player").position.z);
 
         Click("tapToStartStyle");
@@ -33,14 +34,10 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void StartingALevelPlaysMusicAndLoadsABannerAndSoundOffMutesIt()
+    public void SoundOffMutesTheLevelMusic()
     {
-        PlayerPrefs.SetInt("isSoundOn", 0);
         Host.Start("Level1");
-        string screen = Do("frames 1");
-        Assert.Contains("sound levelMusic", screen);
-        Assert.Contains("ad banner loaded", screen);
-        Assert.Contains("audio levelMusic muted", screen);
+        Assert.Contains("audio levelMusic muted", Do("frames 1"));
     }
 
     [Fact]
@@ -107,6 +104,40 @@ public class LevelTests : Play
         Assert.Contains("loading background on progressBar on", Click("restartButtonStyle"));
         Assert.Equal(1, PlayerPrefs.GetInt("Score"));
         Assert.Contains("scene Level1", Do("frames 4"));
+    }
+
+    // Runs 90 frames, about one and a half jumps, and gives the highest point reached.
+    static float Peak()
+    {
+        float peak = 0;
+        for (int frame = 0; frame < 90; frame++)
+        {
+            Do("frames 1");
+            peak = System.Math.Max(peak, Find("Player").position.y);
+        }
+        Assert.Equal(0, Find("Player").position.y);
+        return peak;
+    }
+
+    [Fact]
+    public void SpaceUpOrASwipeUpJumpsEachTime()
+    {
+        StartLevel(1);
+        foreach (string jump in new[] { "key Space", "key UpArrow", "swipe 0 100", "key Space" })
+        {
+            Do(jump);
+            Assert.True(Peak() > 3, jump);
+        }
+    }
+
+    [Fact]
+    public void ASpringJumpsHigherThanAKey()
+    {
+        StartLevel(1);
+        Do("key Space");
+        float keyJump = Peak();
+        Do("hit Spring");
+        Assert.True(Peak() > 2 * keyJump);
     }
 
     [Fact]

@@ -44,12 +44,12 @@ public abstract class Play
     }
 
     // Starts a level as the level menu does: CurrentLevel set, then the scene loaded.
-    protected static void StartLevel(int level)
+    protected static string StartLevel(int level)
     {
         PlayerPrefs.SetInt("isSoundOn", 1);
         PlayerPrefs.SetInt("CurrentLevel", level);
         Host.Start("Level" + level);
-        Do("frames 1");
+        return Do("frames 1");
     }
 
     protected static Transform Find(string name)

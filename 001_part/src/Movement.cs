@@ -76,9 +76,18 @@ public class Movement : MonoBehaviour
                 isCurrentRightMoving = false;
             }
 	    }
+        // The jump input is held for 15 frames, then cleared so that the next press jumps again.
         if (isJump)
         {
-
+            if (moveCountJump < 15)
+            {
+                moveCountJump += 1;
+            }
+            else
+            {
+                isJump = false;
+                moveCountJump = 0;
+            }
         }
 
         if (isSlide)
@@ -106,9 +115,24 @@ public class Movement : MonoBehaviour
             }
         }
 
+        // A spring's long jump lifts the character one unit a frame for 15 frames on top of the
+        // jump, so it goes higher than a key jump.
         if (isLongJump)
         {
-
+            if (moveCountLongJump < 15)
+            {
+                if (BoolForLongHeight)
+                {
+                    transform.Translate(0, 1, 0);
+                }
+                moveCountLongJump += 1;
+            }
+            else
+            {
+                isLongJump = false;
+                BoolForLongHeight = false;
+                moveCountLongJump = 0;
+            }
         }
 	}
 }
