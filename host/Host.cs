@@ -58,10 +58,7 @@ public static class Host
         LoadingScreen loadingScreen = menu.AddComponent<LoadingScreen>();
         loadingScreen.audioSource = source;
         loadingScreen.back = Blank();
-        GameObject[] loading = BuildLoading();
-        loadingScreen.background = loading[0];
-        loadingScreen.progressBar = loading[1];
-        loadingScreen.text = loading[2];
+        BuildLoading(loadingScreen);
     }
 
     static void BuildLevel()
@@ -76,10 +73,7 @@ public static class Host
         PauseMenu pauseMenu = player.AddComponent<PauseMenu>();
         pauseMenu.audioSource = source;
         pauseMenu.backgroundTexture = Blank();
-        GameObject[] loading = BuildLoading();
-        pauseMenu.background = loading[0];
-        pauseMenu.progressBar = loading[1];
-        pauseMenu.text = loading[2];
+        BuildLoading(pauseMenu);
         new GameObject("Ears").AddComponent<Ears>();
         new GameObject("Hands").AddComponent<Hands>();
         new GameObject("Mouse").AddComponent<Mouse>();
@@ -92,10 +86,7 @@ public static class Host
         YourScore yourScore = screen.AddComponent<YourScore>();
         yourScore.yourScore = source;
         yourScore.backgroundTexture = Blank();
-        GameObject[] loading = BuildLoading();
-        yourScore.background = loading[0];
-        yourScore.progressBar = loading[1];
-        yourScore.text = loading[2];
+        BuildLoading(yourScore);
     }
 
     static void BuildMenu()
@@ -122,12 +113,14 @@ public static class Host
         highestScore.gameLevel = "Run";
     }
 
-    // The loading bar's objects: background, progressBar and text, which has a GUIText.
-    static GameObject[] BuildLoading()
+    // The loading bar's objects, handed to the script that shows them: background, progressBar
+    // and text, which has a GUIText.
+    static void BuildLoading(dynamic script)
     {
-        GameObject text = new GameObject("text");
-        text.AddComponent<GUIText>();
-        return new[] { new GameObject("background"), new GameObject("progressBar"), text };
+        script.background = new GameObject("background");
+        script.progressBar = new GameObject("progressBar");
+        script.text = new GameObject("text");
+        script.text.AddComponent<GUIText>();
     }
 
     static Texture Blank()
