@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api). No ad service is reached: LoadAd
-// makes an ad loaded at once, and a banner loaded or destroyed and an interstitial shown are
-// recorded in Engine.events, so a run can show them.
+// makes an ad loaded at once, and a banner loaded or destroyed and an interstitial shown or
+// destroyed are recorded in Engine.events, so a run can show them.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -61,6 +61,11 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             Engine.events.Add("ad interstitial shown");
+        }
+
+        public void Destroy()
+        {
+            Engine.events.Add("ad interstitial destroyed");
         }
     }
 }

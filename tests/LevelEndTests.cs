@@ -33,22 +33,24 @@ public class LevelEndTests : Play
         Assert.Contains("scene Level2", Do("frames 4"));
     }
 
-    [Fact]
-    public void AFinishShortOfCheeseIsGameOverUnlessTheNextLevelWasUnlockedBefore()
+    [Theory]
+    [InlineData(1, 10)]
+    [InlineData(2, 95)]
+    public void AFinishShortOfCheeseIsGameOverUnlessTheNextLevelWasUnlockedBefore(int level, int target)
     {
-        StartLevel(1);
-        Hit("Cheese", 9);
+        StartLevel(level);
+        Hit("Cheese", target - 1);
         Do("hit Finished");
         Assert.False(CoinCounter.nextLevel);
-        Assert.False(PlayerPrefs.HasKey("Level2"));
+        Assert.False(PlayerPrefs.HasKey("Level" + (level + 1)));
         string screen = Do("frames 1");
         Assert.Contains("sound fail", screen);
         Assert.Contains("gameOverStyle", screen);
         Assert.DoesNotContain("nextButtonStyle", screen);
         Click("restartButtonStyle");
-        Assert.Contains("scene Level1", Do("frames 4"));
+        Assert.Contains("scene Level" + level, Do("frames 4"));
 
-        PlayerPrefs.SetInt("Level2", 1);
+        PlayerPrefs.SetInt("Level" + (level + 1), 1);
         Do("frames 1", "hit Finished");
         Assert.True(CoinCounter.nextLevel);
         Do("frames 1");
@@ -57,33 +59,36 @@ public class LevelEndTests : Play
     }
 
     [Theory]
-    [InlineData(3, 4)]
-    [InlineData(9, 10)]
-    [InlineData(10, 2)]
-    public void AWonFinishFromLevelThreeOnAdvancesCurrentLevel(int level, int next)
+    [InlineData(3, 4, 190)]
+    [InlineData(9, 10, 10)]
+    [InlineData(10, 2, 10)]
+    public void AWonFinishFromLevelThreeOnAdvancesCurrentLevel(int level, int next, int target)
     {
         StartLevel(level);
-        Hit("Cheese", 10);
+        Hit("Cheese", target);
         Do("hit Finished");
         Assert.Equal(next, PlayerPrefs.GetInt("CurrentLevel"));
         Assert.True(PlayerPrefs.HasKey("Level" + System.Math.Min(level + 1, 10)));
 
         StartLevel(level);
-        Hit("Cheese", 9);
+        Hit("Cheese", target - 1);
         Assert.Contains("scene YourScore", Do("hit Finished"));
         Assert.Equal(level, PlayerPrefs.GetInt("CurrentLevel"));
     }
 
     [Theory]
-    [InlineData(10, true)]
-    [InlineData(9, false)]
-    public void AnObstacleEndsTheRunAndPassesWithTheLevelsCheeseTarget(int cheese, bool passed)
+    [InlineData(2, 95, true)]
+    [InlineData(2, 94, false)]
+    [InlineData(4, 0, false)]
+    public void AnObstacleEndsTheRunAndPassesWithTheLevelsCheeseTarget(int level, int cheese, bool passed)
     {
-        StartLevel(1);
+        // The level being played was unlocked to be picked.
+        PlayerPrefs.SetInt("Level" + level, 1);
+        StartLevel(level);
         Hit("Cheese", cheese);
         Assert.Contains("scene YourScore", Do("hit Obstacle"));
         Assert.Equal(passed, CoinCounter.nextLevel);
-        Assert.Equal(passed, PlayerPrefs.HasKey("Level2"));
+        Assert.Equal(passed, PlayerPrefs.HasKey("Level" + (level + 1)));
     }
 
     [Fact]

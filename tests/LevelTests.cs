@@ -141,6 +141,18 @@ public class LevelTests : Play
     }
 
     [Fact]
+    public void ASlideTiltsTheRunnerForFifteenFramesThenStandsItUpAgain()
+    {
+        StartLevel(1);
+        Movement.isSlide = true;
+        Do("frames 15");
+        Assert.Equal(75, Find("Player").eulerAngles.x);
+        Do("frames 1");
+        Assert.Equal(0, Find("Player").eulerAngles.x);
+        Assert.False(Movement.isSlide);
+    }
+
+    [Fact]
     public void EarsHandsAndMouseSwingToAndFro()
     {
         StartLevel(1);

@@ -21,7 +21,7 @@ public abstract class Play
         LoadingScreen.isPlayedPressed = false;
         LoadingScreen.isCreditMenu = false;
         LoadingScreen.mainMenuFirstVisited = false;
-        Movement.isLeft = Movement.isRight = Movement.isJump = Movement.isLongJump = Movement.BoolForLongHeight = false;
+        Movement.isLeft = Movement.isRight = Movement.isJump = Movement.isSlide = Movement.isLongJump = Movement.BoolForLongHeight = false;
         Movement.isCurrentLeftMoving = Movement.isCurrentRightMoving = false;
         Movement.moveCountLongJump = 0;
         Engine.SetAxes(0, 0);

@@ -36,8 +36,7 @@ public class CoinCounter : MonoBehaviour
 		// Statics outlive scene loads, so the counters must be reset on each level start.
 		coins = 0;
 		CheeseCount = 0;
-		// Only levels 1 to 3 set a target here; any other level leaves CheeseCountForLevels at 0,
-		// so the strip shows "n/0" and the obstacle check below always passes.
+		// Levels 1 to 3 have their own target; any other level needs the 10 that its finish checks.
 		switch(PlayerPrefs.GetInt("CurrentLevel")){
 			case 1:
 				CheeseCountForLevels = 10;
@@ -47,6 +46,9 @@ public class CoinCounter : MonoBehaviour
 				break;
 			case 3:
 				CheeseCountForLevels = 190;
+				break;
+			default:
+				CheeseCountForLevels = 10;
 				break;
 		}
 
@@ -66,11 +68,10 @@ public class CoinCounter : MonoBehaviour
 		}
 		if (other.tag == "Obstacle") {
 
-			// Uses the per-level target from Start, while the finish branches below compare
-			// against a fixed 10.
+			// Uses the per-level target from Start and unlocks the level after the current one.
 			if (CheeseCount >= CheeseCountForLevels) {
 				PlayerPrefs.SetInt ("Completed", 1);
-				PlayerPrefs.SetInt ("Level2", 1);
+				PlayerPrefs.SetInt ("Level" + (PlayerPrefs.GetInt ("CurrentLevel") + 1), 1);
 
 				Application.LoadLevel ("YourScore");
 				// Set after LoadLevel because the scene change happens at the end of the frame, so
@@ -80,7 +81,7 @@ public class CoinCounter : MonoBehaviour
 				nextLevel = false;
 				// A level unlocked on an earlier run keeps the next-level option open even when
 				// this run falls short.
-				if(PlayerPrefs.HasKey("Level2")){
+				if(PlayerPrefs.HasKey("Level" + (PlayerPrefs.GetInt("CurrentLevel") + 1))){
 					nextLevel = true;
 				}
 				Application.LoadLevel ("YourScore");
@@ -136,7 +137,7 @@ public class CoinCounter : MonoBehaviour
 
 
 			if(PlayerPrefs.GetInt("CurrentLevel")==2){
-				if(CheeseCount >=10){
+				if(CheeseCount >=CheeseCountForLevels){
 					PlayerPrefs.SetInt("Completed",1);
 					PlayerPrefs.SetInt("Level3",1);
 					
@@ -164,7 +165,7 @@ public class CoinCounter : MonoBehaviour
 			// This is an "if" rather than "else if", so after the level 1 or 2 branch the chain is
 			// checked again against the same CurrentLevel key.
 			if(PlayerPrefs.GetInt("CurrentLevel")==3){
-				if(CheeseCount >=10){
+				if(CheeseCount >=CheeseCountForLevels){
 					// From level 3 on, success advances CurrentLevel itself, while levels 1 and 2
 					// only set Completed and an unlock key.
 					PlayerPrefs.SetInt("CurrentLevel",4);

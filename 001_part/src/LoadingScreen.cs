@@ -267,11 +267,13 @@ public class LoadingScreen : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each call replaces the previous interstitial with a fresh request.
+	/// Each call destroys the previous interstitial and replaces it with a fresh request.
 	/// </summary>
 	private void RequestInterstitial()
 	{
 		string adUnitId="ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
+		if(interstitial != null)
+			interstitial.Destroy();
 		interstitial = new InterstitialAd(adUnitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		interstitial.LoadAd(request);

@@ -90,16 +90,13 @@ public class Movement : MonoBehaviour
             }
         }
 
+        // A slide cancels the jump input, tilts the character 5 degrees a frame for 15 frames,
+        // then turns it back upright.
         if (isSlide)
         {
             if (isJump)
             {
                 isJump = false;
-                isSlide = false;
-            }
-            else
-            {
-                isSlide = false;
             }
           
            
@@ -111,6 +108,7 @@ public class Movement : MonoBehaviour
             else
             {
                 isSlide = false;
+                transform.Rotate(-5 * moveCountSlide, 0, 0);
                 moveCountSlide = 0;
             }
         }

@@ -100,6 +100,7 @@ public class PauseMenu : MonoBehaviour
     {
         background.SetActive(true);
         progressBar.SetActive(true);
+        text.SetActive(true);
         progressBar.transform.localScale = new Vector3(loadProgress, progressBar.transform.localScale.y, progressBar.transform.localScale.z);
         text.guiText.text = "Loading " + loadProgress + "%";
 

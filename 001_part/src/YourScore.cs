@@ -159,6 +159,7 @@ public class YourScore : MonoBehaviour {
 	IEnumerator DisplayLoadingScreen(string level){
 		background.SetActive(true);
 		progressBar.SetActive(true);
+		text.SetActive(true);
 		
 		// loadProgress is still 0 here on the first load, so the bar starts at zero width.
 		progressBar.transform.localScale = new Vector3(loadProgress, progressBar.transform.localScale.y, progressBar.transform.localScale.z);
