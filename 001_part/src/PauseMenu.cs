@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using System.ComponentModel;
 
 /// <summary>
 /// Draws the pause menu with the immediate-mode GUI while CoinCounter.isPaused is set, and loads
