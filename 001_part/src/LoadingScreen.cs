@@ -261,7 +261,7 @@ public class LoadingScreen : MonoBehaviour {
 			// Percent as an integer, e.g. progress 0.45 gives 45.
 			loadProgress = (int) (async.progress*100f);
 			// Width is the raw progress minus a fixed offset, e.g. 0.9 gives 0.605.
-			progressBar.transform.localScale = new Vector3 ((float)async.progress-0.295f, progressBar.transform.localScale.y,progressBar.transform.localScale.z); 
+			progressBar.transform.localScale = new Vector3 (async.progress-0.295f, progressBar.transform.localScale.y,progressBar.transform.localScale.z); 
 			yield return null;
 		}
 	}

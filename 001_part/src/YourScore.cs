@@ -107,7 +107,7 @@ public class YourScore : MonoBehaviour {
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), backgroundTexture);
 			
 			// BUTTON - BACK TO MAIN MENU
-			if(GUI.Button(new Rect((float)Screen.width/5.957f, (float)Screen.height/1.487f, (float)Screen.width/4.8241f, (float)Screen.height/7.236f), string.Empty, mainMenuButtonStyle)){
+			if(GUI.Button(new Rect(Screen.width/5.957f, Screen.height/1.487f, Screen.width/4.8241f, Screen.height/7.236f), string.Empty, mainMenuButtonStyle)){
 				//Back to Main Menu
 				StartCoroutine(DisplayLoadingScreen("MainMenu"));
 				// Once set, the buttons stop being drawn, so a second click cannot start another
@@ -116,7 +116,7 @@ public class YourScore : MonoBehaviour {
 			}
 			
 			// BUTTON - LEVEL RESTART
-			if(GUI.Button(new Rect((float)Screen.width/2.523f, (float)Screen.height/1.487f, (float)Screen.width/4.8241f, (float)Screen.height/7.236f), string.Empty, restartButtonStyle)){
+			if(GUI.Button(new Rect(Screen.width/2.523f, Screen.height/1.487f, Screen.width/4.8241f, Screen.height/7.236f), string.Empty, restartButtonStyle)){
 				//Load current level
 				StartCoroutine(DisplayLoadingScreen("Level" + PlayerPrefs.GetInt("CurrentLevel")));
 				isGoneFromYourScore = true;
@@ -124,7 +124,7 @@ public class YourScore : MonoBehaviour {
 			
 			// BUTTON - NEXT LEVEL
 			if(CoinCounter.nextLevel && PlayerPrefs.GetInt("CurrentLevel") != 3){
-				if(GUI.Button(new Rect((float)Screen.width/1.601f, (float)Screen.height/1.487f, (float)Screen.width/4.8241f, (float)Screen.height/7.236f), string.Empty, nextButtonStyle)){
+				if(GUI.Button(new Rect(Screen.width/1.601f, Screen.height/1.487f, Screen.width/4.8241f, Screen.height/7.236f), string.Empty, nextButtonStyle)){
 					//Go to next level
 					PlayerPrefs.SetInt("CurrentLevel", PlayerPrefs.GetInt("CurrentLevel") + 1);
 					StartCoroutine(DisplayLoadingScreen("Level" + PlayerPrefs.GetInt("CurrentLevel")));
@@ -132,15 +132,15 @@ public class YourScore : MonoBehaviour {
 				}
 				
 				// CONGRATULATIONS!!!
-				GUI.Label(new Rect((float)Screen.width/5.957f, (float)Screen.height/5.116f, (float)Screen.width/1.505f, (float)Screen.height/7.228f), string.Empty, congStyle);
+				GUI.Label(new Rect(Screen.width/5.957f, Screen.height/5.116f, Screen.width/1.505f, Screen.height/7.228f), string.Empty, congStyle);
 			}
 			
 			// GAME OVER...
 			else
-				GUI.Label(new Rect((float)Screen.width/5.957f, (float)Screen.height/5.116f, (float)Screen.width/1.505f, (float)Screen.height/7.228f), string.Empty, gameOverStyle);
+				GUI.Label(new Rect(Screen.width/5.957f, Screen.height/5.116f, Screen.width/1.505f, Screen.height/7.228f), string.Empty, gameOverStyle);
 			
 			// YOUR SCORE: ---
-			GUI.Label(new Rect(Screen.width/2 - yourScoreStyle.CalcSize(new GUIContent(PlayerPrefs.GetInt("Score") + (string.Empty))).x/2, (float)(Screen.height/2 - 50), (float)Screen.width/1.505f, (float)Screen.height/7.228f), PlayerPrefs.GetInt("Score") + (string.Empty), yourScoreStyle);
+			GUI.Label(new Rect(Screen.width/2 - yourScoreStyle.CalcSize(new GUIContent(PlayerPrefs.GetInt("Score") + string.Empty)).x/2, Screen.height/2 - 50, Screen.width/1.505f, Screen.height/7.228f), PlayerPrefs.GetInt("Score") + string.Empty, yourScoreStyle);
 		
 		}
 
@@ -148,9 +148,9 @@ public class YourScore : MonoBehaviour {
 		// button is pressed.
 		if(isShownThankYou){
 			// THANK YOU!!!
-			GUI.Label(new Rect((float)Screen.width/9.6f, (float)Screen.height/14.404f, (float)Screen.width/1.263f, (float)Screen.height/1.263f), string.Empty, ThankYouStyle);
+			GUI.Label(new Rect(Screen.width/9.6f, Screen.height/14.404f, Screen.width/1.263f, Screen.height/1.263f), string.Empty, ThankYouStyle);
 			// CLOSE
-			if(GUI.Button(new Rect((float)Screen.width/19.2f, (float)Screen.height/28.8f, (float)Screen.width/9.6f, (float)Screen.height/14.4f), string.Empty, cross)){
+			if(GUI.Button(new Rect(Screen.width/19.2f, Screen.height/28.8f, Screen.width/9.6f, Screen.height/14.4f), string.Empty, cross)){
 				isShownThankYou = false;
 			}
 		}
