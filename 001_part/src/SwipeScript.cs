@@ -7,12 +7,12 @@ using UnityEngine;
 public class SwipeScript : MonoBehaviour
 {
     private float distance;
-    private bool hasSwipped;
+    private bool hasSwiped;
     private bool isLeft;
     private bool isRight;
     private bool isMiddle = true;
 
-    private Touch intialTouch = new Touch();
+    private Touch initialTouch = new Touch();
 
     void Update()
     {
@@ -20,14 +20,14 @@ public class SwipeScript : MonoBehaviour
         {
             if (touch.phase == TouchPhase.Began)
             {
-                intialTouch = touch;
+                initialTouch = touch;
             }
-            else if (touch.phase == TouchPhase.Moved && !hasSwipped)
+            else if (touch.phase == TouchPhase.Moved && !hasSwiped)
             {
                 // Offsets run from the current point back to the start. Positive x means the
                 // finger moved left, and y <= 0 means it moved up or stayed level.
-                float x = intialTouch.position.x - touch.position.x;
-                float y = intialTouch.position.y - touch.position.y;
+                float x = initialTouch.position.x - touch.position.x;
+                float y = initialTouch.position.y - touch.position.y;
                 distance = Mathf.Sqrt(x * x + y * y);
                 bool isHorizontal = Mathf.Abs(x) > Mathf.Abs(y);
 
@@ -79,13 +79,13 @@ public class SwipeScript : MonoBehaviour
                     }
 
                     // Allows only one swipe per touch. The flag is reset when the touch ends.
-                    hasSwipped = true;
+                    hasSwiped = true;
                 }
             }
             else if (touch.phase == TouchPhase.Ended)
             {
-                intialTouch = new Touch();
-                hasSwipped = false;
+                initialTouch = new Touch();
+                hasSwiped = false;
             }
         }
     }
