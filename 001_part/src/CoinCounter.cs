@@ -349,7 +349,7 @@ public class CoinCounter : MonoBehaviour
 
 		}
 
-		//If not Pressed tablet then
+		//Tap to start, until it is pressed
 		if(!isPressedTapToStart){
 			if (GUI.Button (new Rect (Screen.width/19.2f,Screen.height/28.8f, Screen.width/1.116f , Screen.height/1.116f), "", tapToStartStyle)) {
 				isPressedTapToStart = true;
